@@ -22,17 +22,14 @@ namespace Mosaic.Receipts.Runtime.Core
 
         public T GetResult<T>() where T : IReceiptResult
         {
-            // A missing entry leaves result null, so a reference-type T gets null. A struct T
-            // throws on the cast.
-            Results.TryGetValue(typeof(T), out var result);
-            return (T)result;
+            // A missing entry gives default(T): null for a class, the zero value for a struct.
+            return Results.TryGetValue(typeof(T), out var result) ? (T)result : default;
         }
 
         public void SetResult<T>(T result) where T : IReceiptResult
         {
-            // The key is the runtime type, not T. A result stored as a derived type is then not
-            // found by GetResult of its base type.
-            Results[result.GetType()] = result;
+            // The key is T, the type GetResult<T> looks it up by.
+            Results[typeof(T)] = result;
         }
     }
 }
